@@ -1,0 +1,1 @@
+CREATE TABLE "Mata_Kuliah" ("Kode_mk" VARCHAR2(20), "Nama" VARCHAR2(100));
