@@ -17,8 +17,8 @@ namespace Oracle.ManagedDataAccess.Client
 
         public OracleConnection(string connectionString)
         {
-            schema = Regex.Match(connectionString, @"User Id\s*=\s*([^;]+)", RegexOptions.IgnoreCase).Groups[1].Value.Trim();
-            service = Regex.Match(connectionString, @"SERVICE_NAME\s*=\s*([^)]+)", RegexOptions.IgnoreCase).Groups[1].Value.Trim();
+            schema = Regex.Match(connectionString, "User Id=([^;]+)", RegexOptions.IgnoreCase).Groups[1].Value;
+            service = Regex.Match(connectionString, "SERVICE_NAME=([^)]+)").Groups[1].Value;
         }
 
         public string ServerVersion => Sqlite.ServerVersion;
@@ -27,7 +27,7 @@ namespace Oracle.ManagedDataAccess.Client
         {
             Sqlite.Open();
             using var attach = Sqlite.CreateCommand();
-            attach.CommandText = "ATTACH DATABASE $file AS \"" + schema.Replace("\"", "\"\"") + "\"";
+            attach.CommandText = "ATTACH DATABASE $file AS " + schema;
             attach.Parameters.AddWithValue("$file", service + ".db");
             attach.ExecuteNonQuery();
         }

@@ -36,15 +36,8 @@ namespace ConsoleApp1_Ora.Tests
 
         private static int RunProgram(string dir)
         {
-            var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "ConsoleApp1_Ora.dll"))
-            {
-                WorkingDirectory = dir,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true,
-            };
+            var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "ConsoleApp1_Ora.dll")) { WorkingDirectory = dir };
             using var process = Process.Start(start);
-            process.StandardOutput.ReadToEnd();
-            process.StandardError.ReadToEnd();
             process.WaitForExit();
             return process.ExitCode;
         }
