@@ -73,7 +73,7 @@ namespace ConsoleApp1_Ora
             var fileName = d1.ToString("yyyy-MM-dd") + "/item_store_" + d1.ToString("yyyy-MM-dd") + ".txt";
             string conn = "User Id=pur;Password=YOUR_PASSWORD;"
                           + "Data Source=(DESCRIPTION=(ADDRESS_LIST=(ADDRESS=(PROTOCOL=TCP)(HOST=localhost)(PORT=1521)))(CONNECT_DATA=(SERVER=DEDICATED)(SERVICE_NAME=xe)))";
-            OracleConnection ocon = new OracleConnection(conn);
+            using OracleConnection ocon = new OracleConnection(conn);
             ocon.Open();
             Console.WriteLine("Connected to Oracle " + ocon.ServerVersion);
             //  Create DataAdapter
@@ -85,7 +85,7 @@ namespace ConsoleApp1_Ora
             OracleDataAdapter ada = new OracleDataAdapter(sql, conn);
             DataTable tbl = new DataTable();
             ada.Fill(tbl);
-            StreamWriter file = new StreamWriter(fileName);
+            using StreamWriter file = new StreamWriter(fileName);
             foreach (DataRow row in tbl.Rows)
             {
                 // Each row becomes "Kode|Nama|" with a trailing pipe and a bare "\n" terminator.
@@ -164,7 +164,7 @@ namespace ConsoleApp1_Ora
 
                     //  Open a connection to the database
                     string conn = XE;
-                    OracleConnection ocon = new OracleConnection(conn);
+                    using OracleConnection ocon = new OracleConnection(conn);
                     ocon.Open();
 
                     //  Create DataAdapter
@@ -176,7 +176,7 @@ namespace ConsoleApp1_Ora
                     OracleDataAdapter ada = new OracleDataAdapter(cmd);
                     DataTable tbl = new DataTable();
                     ada.Fill(tbl);
-                    StreamWriter file = new StreamWriter(fileName);
+                    using StreamWriter file = new StreamWriter(fileName);
                     foreach (DataRow row in tbl.Rows)
                     {
                         // Field order a1..a41 is ACAQOBL..ACAMALIG, the same order as the column
@@ -226,7 +226,7 @@ namespace ConsoleApp1_Ora
 
                     //  Open a connection to the database
                     string conn = XE;
-                    OracleConnection ocon = new OracleConnection(conn);
+                    using OracleConnection ocon = new OracleConnection(conn);
                     ocon.Open();
 
                     //  Create DataAdapter
@@ -236,7 +236,7 @@ namespace ConsoleApp1_Ora
                     OracleDataAdapter ada = new OracleDataAdapter(cmd);
                     DataTable tbl = new DataTable();
                     ada.Fill(tbl);
-                    StreamWriter file = new StreamWriter(fileName);
+                    using StreamWriter file = new StreamWriter(fileName);
                     foreach (DataRow row in tbl.Rows)
                     {
                         // Same 41-field layout as export_item_2. It must stay aligned with the
@@ -281,7 +281,7 @@ namespace ConsoleApp1_Ora
 
                     //  Open a connection to the database
                     string conn = XE;
-                    OracleConnection ocon = new OracleConnection(conn);
+                    using OracleConnection ocon = new OracleConnection(conn);
                     ocon.Open();
 
                     //  Create DataAdapter
@@ -291,7 +291,7 @@ namespace ConsoleApp1_Ora
                     OracleDataAdapter ada = new OracleDataAdapter(cmd);
                     DataTable tbl = new DataTable();
                     ada.Fill(tbl);
-                    StreamWriter file = new StreamWriter(fileName);
+                    using StreamWriter file = new StreamWriter(fileName);
                     foreach (DataRow row in tbl.Rows)
                     {
                         // Same 41-field layout. Keep it in step with the other export_item
@@ -335,7 +335,7 @@ namespace ConsoleApp1_Ora
 
                     //  Open a connection to the database
                     string conn = XE;
-                    OracleConnection ocon = new OracleConnection(conn);
+                    using OracleConnection ocon = new OracleConnection(conn);
                     ocon.Open();
 
                     //  Create DataAdapter
@@ -345,7 +345,7 @@ namespace ConsoleApp1_Ora
                     OracleDataAdapter ada = new OracleDataAdapter(cmd);
                     DataTable tbl = new DataTable();
                     ada.Fill(tbl);
-                    StreamWriter file = new StreamWriter(fileName);
+                    using StreamWriter file = new StreamWriter(fileName);
                     foreach (DataRow row in tbl.Rows)
                     {
                         // Same 41-field layout as the other item exports.
@@ -388,7 +388,7 @@ namespace ConsoleApp1_Ora
 
                     //  Open a connection to the database
                     string conn = XE;
-                    OracleConnection ocon = new OracleConnection(conn);
+                    using OracleConnection ocon = new OracleConnection(conn);
                     ocon.Open();
 
                     //  Create DataAdapter
@@ -398,7 +398,7 @@ namespace ConsoleApp1_Ora
                     OracleDataAdapter ada = new OracleDataAdapter(cmd);
                     DataTable tbl = new DataTable();
                     ada.Fill(tbl);
-                    StreamWriter file = new StreamWriter(fileName);
+                    using StreamWriter file = new StreamWriter(fileName);
                     foreach (DataRow row in tbl.Rows)
                     {
                         // Same 41-field layout as the other item exports.
@@ -481,7 +481,7 @@ namespace ConsoleApp1_Ora
 
                     //  Open a connection to the database
                     string conn = XE;
-                    OracleConnection ocon = new OracleConnection(conn);
+                    using OracleConnection ocon = new OracleConnection(conn);
                     ocon.Open();
 
                     //  Create DataAdapter
@@ -520,8 +520,7 @@ namespace ConsoleApp1_Ora
         } // END export_gl_1
 
         /// <summary>
-        /// Same GL layout as export_gl_1, named after the store at index 4. The query has no store
-        /// filter, so the file holds every STOMVT row.
+        /// Same GL layout as export_gl_1, for the store at index 4 of the Store.dat list.
         /// </summary>
         private static void export_gl_2()
         {
@@ -538,14 +537,14 @@ namespace ConsoleApp1_Ora
 
                     //  Open a connection to the database
                     string conn = XE;
-                    OracleConnection ocon = new OracleConnection(conn);
+                    using OracleConnection ocon = new OracleConnection(conn);
                     ocon.Open();
 
                     //  Create DataAdapter
-                    string sql = @"select b.arvcexr as b1,b.arvcexv as b2,stmcinl,STMNPOS as a1,STMUPA as a2,STMDARA as a3,STMVAL as a4,STMMDVT as a5,STMNMVC as a6,to_char(STMDMAJ,'DD/MM/YY') as a7,STMCORR as a8,STMSEQVL as a9,STMMCRP as a10,STMCREA as a11,STMNLIG as a12,to_char(STMDMVT,'DD/MM/YY') as a13,STMTPOS as a14,STMREA as a15,STMCLICTP as a16,STMSITE as a17,STMIMPU as a18,STMMCRE as a19,STMMDAR as a20,STMCCPT as a21,STMUTIL as a22,STMMLPP as a23,STMSEQ as a24,STMTMVT as a25,STMMOTF as a26,STMVPA as a27,STMTVA as a28,STMSTOC as a29,to_char(STMDCRE,'DD/MM/YY') as a30,STMDREA as a31,STMNMVT as a32,STMCINL as a33,STMUPR as a34,STMLPPA as a35,STMDCPT as a36,STMDPRG as a37,STMCEXMVT as a38,STMVPR as a39,STMMDRE as a40,STMVPV as a41,STMCTPT as a42,STMVTEX as a43 from STOMVT a LEFT JOIN ARTUV b ON a.stmcinl = b.arvcinv ";
-                    // The adapter opens its own connection from the string. ocon is opened and
-                    // closed around it without being used by the query.
-                    OracleDataAdapter ada = new OracleDataAdapter(sql, conn);
+                    string sql = @"select b.arvcexr as b1,b.arvcexv as b2,stmcinl,STMNPOS as a1,STMUPA as a2,STMDARA as a3,STMVAL as a4,STMMDVT as a5,STMNMVC as a6,to_char(STMDMAJ,'DD/MM/YY') as a7,STMCORR as a8,STMSEQVL as a9,STMMCRP as a10,STMCREA as a11,STMNLIG as a12,to_char(STMDMVT,'DD/MM/YY') as a13,STMTPOS as a14,STMREA as a15,STMCLICTP as a16,STMSITE as a17,STMIMPU as a18,STMMCRE as a19,STMMDAR as a20,STMCCPT as a21,STMUTIL as a22,STMMLPP as a23,STMSEQ as a24,STMTMVT as a25,STMMOTF as a26,STMVPA as a27,STMTVA as a28,STMSTOC as a29,to_char(STMDCRE,'DD/MM/YY') as a30,STMDREA as a31,STMNMVT as a32,STMCINL as a33,STMUPR as a34,STMLPPA as a35,STMDCPT as a36,STMDPRG as a37,STMCEXMVT as a38,STMVPR as a39,STMMDRE as a40,STMVPV as a41,STMCTPT as a42,STMVTEX as a43 from STOMVT a LEFT JOIN ARTUV b ON a.stmcinl = b.arvcinv where a.STMSITE = :storeNo";
+                    OracleCommand cmd = new OracleCommand(sql, ocon);
+                    cmd.Parameters.Add(new OracleParameter("storeNo", StoreNo));
+                    OracleDataAdapter ada = new OracleDataAdapter(cmd);
                     DataTable tbl = new DataTable();
                     ada.Fill(tbl);
                     StreamWriter file = new StreamWriter(fileName);
@@ -586,7 +585,7 @@ namespace ConsoleApp1_Ora
 
                 //  Open a connection to the database
                 string conn = XE;
-                OracleConnection ocon = new OracleConnection(conn);
+                using OracleConnection ocon = new OracleConnection(conn);
                 ocon.Open();
 
                 //  Create DataAdapter
@@ -640,6 +639,9 @@ namespace ConsoleApp1_Ora
                 // The relative control= and log= paths resolve against this directory.
                 proc.StartInfo.WorkingDirectory = Directory.GetCurrentDirectory();
                 proc.Start();
+                // The redirected streams are drained unread, so a full pipe cannot block sqlldr.
+                proc.BeginOutputReadLine();
+                proc.BeginErrorReadLine();
                 proc.WaitForExit();
                 // This message prints whatever sqlldr's exit code was. Load results are only in
                 // the log file.
@@ -669,6 +671,8 @@ namespace ConsoleApp1_Ora
                 proc.StartInfo.Arguments = string.Format("gentry/YOUR_PASSWORD@localhost:1521/GRDB control=import_sales.ctl ERRORS=500000 BINDSIZE=15000000 ROWS=5000 log=log_sales.txt");
                 proc.StartInfo.WorkingDirectory = Directory.GetCurrentDirectory();
                 proc.Start();
+                proc.BeginOutputReadLine();
+                proc.BeginErrorReadLine();
                 proc.WaitForExit();
                 Console.WriteLine("import finished.");
             }
@@ -708,6 +712,8 @@ namespace ConsoleApp1_Ora
                 proc.StartInfo.Arguments = string.Format("gentry/YOUR_PASSWORD@localhost:1521/GRDB control=import3.ctl ERRORS=500000 BINDSIZE=15000000 ROWS=5000 log=log_import3.txt");
                 proc.StartInfo.WorkingDirectory = Directory.GetCurrentDirectory();
                 proc.Start();
+                proc.BeginOutputReadLine();
+                proc.BeginErrorReadLine();
                 proc.WaitForExit();
                 Console.WriteLine("import finished.");
             }
@@ -746,6 +752,8 @@ namespace ConsoleApp1_Ora
                     proc.StartInfo.Arguments = string.Format("gentry/YOUR_PASSWORD@localhost:1521/GRDB control=import_sales.ctl ERRORS=500000 BINDSIZE=15000000 ROWS=5000 log=log_sales.txt");
                     proc.StartInfo.WorkingDirectory = Directory.GetCurrentDirectory();
                     proc.Start();
+                    proc.BeginOutputReadLine();
+                    proc.BeginErrorReadLine();
                     proc.WaitForExit();
                     Console.WriteLine("import finished.");
                 }
@@ -778,7 +786,7 @@ namespace ConsoleApp1_Ora
 
                 // The status file is created before the size check. When the upload is skipped or
                 // throws, it stays empty.
-                StreamWriter file = new StreamWriter("C:/DSE/FTP_" + d1.ToString("yyyy-MM-dd") + ".txt");
+                using StreamWriter file = new StreamWriter("C:/DSE/FTP_" + d1.ToString("yyyy-MM-dd") + ".txt");
 
                 // FileInfo.Length throws FileNotFoundException for a missing file. The catch below
                 // logs it, and no upload happens.
