@@ -947,10 +947,9 @@ namespace ConsoleApp1_Ora
             {
                 DateTime d1 = DateTime.Now;
                 var folderName = d1.ToString("yyyy-MM-dd");
-                var Tglfolder = folderName;
                 // CreateDirectory does nothing when the folder already exists, so running this
                 // again on the same day is harmless.
-                Directory.CreateDirectory(Tglfolder);
+                Directory.CreateDirectory(folderName);
                 Console.WriteLine("*** Create folder tgl finished ***");
 
             } // END try
